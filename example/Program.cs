@@ -1,10 +1,9 @@
-// The host's part, as Unity would do it: builds the scene in code, runs frames, and delivers the
-// player's taps and the physics events.
+// The host's part: builds the scene in code, runs frames, and delivers the player's taps and the physics events.
 using UnityEngine;
 using UnityEngine.UI;
 
-var h = new Host(args.Length > 1 ? int.Parse(args[1]) : 100);
-h.Round(args.Length > 0 ? args[0] : "Perfect");
+var h = new Host(int.Parse(args[1]));
+h.Round(args[0]);
 var m = GameObject.FindWithTag("distanceIndicator").GetComponent<lookat>();
 System.Console.WriteLine($@"distance {h.s.DistanceNumber.text}, earning {h.s.earning.text}, collect {h.s.earningcollect.text}, double {h.s.earningDouble.text}
 marker {m.distance.text}, new best {m.vectory.activeSelf}, level complete {h.panel.activeSelf}

@@ -24,10 +24,13 @@ public class balltriger : MonoBehaviour {
 		if(hitball<3){
 			Destroy(GameObject.FindWithTag("Ball").GetComponent<BallRotate>());
 			ballforce = true;
+			CancelInvoke ("onesec");
 			Invoke ("onesec", 1f);
 		}
-		else
+		else {
 			Destroy(GameObject.FindWithTag("Ball").GetComponent<Sp>());
+			ballforce = false;
+		}
 
 	}
 

@@ -46,7 +46,6 @@ namespace UnityEngine {
 			var c = new GameObject(g.name) { tag = g.tag };
 			c.SetActive(g.activeSelf);
 			map[g] = c;
-			map[g.transform] = c.transform;
 			c.transform.position = g.transform.position;
 			c.transform.rotation = g.transform.rotation;
 			foreach (var k in g.components) c.components.Add((Component)(map[k] = k.MemberwiseClone()));
@@ -80,7 +79,8 @@ namespace UnityEngine {
 	public class MonoBehaviour : Component {
 		internal bool started;
 		internal void Call(string name, params object[] a) => GetType().GetMethod(name, All)?.Invoke(this, a);
-		public void Invoke(string name, float time) { Engine.invokes.Add((this, name, Engine.now + time)); }
+		public void Invoke(string name, float time) => Engine.invokes.Add((this, name, Engine.now + time));
+		public void CancelInvoke(string name) => Engine.invokes.RemoveAll(i => i.m == this && i.n == name);
 	}
 
 	public class Transform : Component {
