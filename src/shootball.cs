@@ -74,7 +74,7 @@ public  class shootball : MonoBehaviour {
 		animatedball.SetActive(false);
 		GameObject.Find("MeterBar").GetComponent<Animator>().enabled = false;
 		hitforceapply();
-		Rigidbody instantiatedprojectile = Instantiate (projectile, bulletpos.transform.position + transform.forward, bulletpos.transform.rotation) as Rigidbody;
+		Rigidbody instantiatedprojectile = Instantiate (projectile, bulletpos.transform.position + transform.forward, bulletpos.transform.rotation);
 		distancecheck = instantiatedprojectile.gameObject;
 		// This changes the material that the new ball's collider uses.
 		distancecheck.GetComponent<SphereCollider> ().material.bounciness = PlayerPrefs.GetFloat("bouncevalue");
@@ -113,8 +113,8 @@ public  class shootball : MonoBehaviour {
 			float dist = Vector3.Distance (distancecheck.transform.position, this.gameObject.transform.position);
 			// Progress is the distance divided by the saved divisor; if that value is zero, the
 			// fill becomes infinite or NaN.
-			DistanceBar.fillAmount = dist / (PlayerPrefs.GetInt ("Dividedvalue")); 
-			DistanceScoroll.GetComponent<Scrollbar> ().value = dist / PlayerPrefs.GetInt ("Dividedvalue");
+			DistanceBar.fillAmount = dist / PlayerPrefs.GetInt ("Dividedvalue"); 
+			DistanceScoroll.value = dist / PlayerPrefs.GetInt ("Dividedvalue");
 				DistanceNumber.text = ((int)dist).ToString() + "mm";
 			// Results are settled once, when the ball's rigidbody goes to sleep. Earnings are 0.62
 			// per unit, so 100 units pays $62, or $124 doubled.
