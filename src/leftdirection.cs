@@ -3,8 +3,6 @@ using UnityEngine;
 public class leftdirection : MonoBehaviour {
 
 	float move;
-	float rotvalue;
-	int rotint;
 	void Start () {
 		
 	}
@@ -13,8 +11,6 @@ public class leftdirection : MonoBehaviour {
 	void Update () {
 		// This reads the quaternion's y component, which lies between -1 and 1, so rounding gives
 		// only -1, 0 or 1, not an angle.
-		rotvalue = transform.rotation.y;
-		rotint = Mathf.RoundToInt (rotvalue);
-		Debug.Log (rotint);
+		Debug.Log (Mathf.RoundToInt (transform.rotation.y));
 	}
 }

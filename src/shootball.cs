@@ -23,7 +23,6 @@ public  class shootball : MonoBehaviour {
 	GameObject distancecheck;
 	bool ontimecheck;
 	int earningtemp;
-	float tempearning;
 
 
 	// Use this for initialization
@@ -127,8 +126,7 @@ public  class shootball : MonoBehaviour {
 					GameObject.FindWithTag("distanceIndicator").GetComponent<lookat> ().vectory.SetActive (true);
 				}
 				ontimecheck = true;
-				tempearning = (CurrentDistance * 0.62f);
-				earningtemp = (int)tempearning;
+				earningtemp = (int)(CurrentDistance * 0.62f);
 				earning.text = "$" + earningtemp.ToString();
 				earningcollect.text = "$" + earningtemp.ToString();
 				earningDouble.text = "$" + (earningtemp * 2).ToString();
