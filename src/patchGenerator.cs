@@ -12,14 +12,14 @@ public class patchGenerator : MonoBehaviour {
 	void Update () {
 		foreach(GameObject roadPiece in RoadPieces)
 		{
-			Vector3 positon = roadPiece.transform.position;
-			positon.z =  positon.z - (RoadSpeed * Time.deltaTime);
+			Vector3 position = roadPiece.transform.position;
+			position.z =  position.z - (RoadSpeed * Time.deltaTime);
 			// Once a piece passes -250 it jumps forward 500, so two pieces keep cycling endlessly.
-			if (positon.z < -RoadLength/2)
+			if (position.z < -RoadLength/2)
 			{
-				positon.z = positon.z + RoadLength;
+				position.z = position.z + RoadLength;
 			}
-			roadPiece.transform.position = positon;
+			roadPiece.transform.position = position;
 		}
 	}
 }

@@ -7,7 +7,7 @@ public  class shootball : MonoBehaviour {
 	public GameObject camer;
 	string hitmodestring;
 	public float bulletImpulse = 20f;
-	float tempararyforce;
+	float temporaryforce;
 	public GameObject animatedball;
 	public GameObject PlayerChr;
 	public Image DistanceBar;
@@ -33,22 +33,22 @@ public  class shootball : MonoBehaviour {
 	void hitforceapply(){
 		// The saved speed replaces the inspector value, so a missing key gives zero force.
 		bulletImpulse = PlayerPrefs.GetInt("speed");
-		tempararyforce = bulletImpulse; 
+		temporaryforce = bulletImpulse; 
 		hitmodestring = GameObject.Find ("meterbarcollission").GetComponent<metercollision> ().hitmode;
 		// Zone names must match exactly, including the lower-case "easy"; "Perfect" or any unknown
 		// name keeps the full force. Example: speed 100 on "Hard" gives 50.
 		switch(hitmodestring) {
 		case "Hard":
-			tempararyforce = tempararyforce - ((tempararyforce * 50) / 100);
+			temporaryforce = temporaryforce - ((temporaryforce * 50) / 100);
 			break;
 		case "Difficult":
-			tempararyforce = tempararyforce -  ((tempararyforce * 40) / 100);
+			temporaryforce = temporaryforce -  ((temporaryforce * 40) / 100);
 			break;
 		case "Normal":
-			tempararyforce = tempararyforce -  ((tempararyforce * 30) / 100);
+			temporaryforce = temporaryforce -  ((temporaryforce * 30) / 100);
 			break;
 		case "easy":
-			tempararyforce = tempararyforce -  ((tempararyforce * 20) / 100);
+			temporaryforce = temporaryforce -  ((temporaryforce * 20) / 100);
 			break;
 		default:
 
@@ -79,7 +79,7 @@ public  class shootball : MonoBehaviour {
 		distancecheck.GetComponent<SphereCollider> ().material.bounciness = PlayerPrefs.GetFloat("bouncevalue");
 		particlespawn ();
 
-		instantiatedprojectile.AddForce (transform.forward * tempararyforce,ForceMode.Impulse );
+		instantiatedprojectile.AddForce (transform.forward * temporaryforce,ForceMode.Impulse );
 			camer.GetComponent<camerafollow>().player = instantiatedprojectile.gameObject;
 
 	}
