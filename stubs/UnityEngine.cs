@@ -46,6 +46,7 @@ namespace UnityEngine {
 			var c = new GameObject(g.name) { tag = g.tag };
 			c.SetActive(g.activeSelf);
 			map[g] = c;
+			map[g.transform] = c.transform;
 			c.transform.position = g.transform.position;
 			c.transform.rotation = g.transform.rotation;
 			foreach (var k in g.components) c.components.Add((Component)(map[k] = k.MemberwiseClone()));
